@@ -1178,7 +1178,8 @@ namespace kFinder2
         // アプリの終了
         private void mnuQuit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            // Application.Exit does not raise FormClosed on Mono, so the settings would not be saved.
+            this.Close();
         }
 
         // 検索ボタンのクリック
