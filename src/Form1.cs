@@ -1312,9 +1312,9 @@ namespace kFinder2
             DialogResult res = MessageBox.Show("「" + w + "」を削除しますかしますか？", "確認", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
             if (res == DialogResult.OK)
             {
-                // Removing the grid row also removes the bound tFindWord row, so the change is
-                // saved on exit.
-                gvFindWord.Rows.RemoveAt(i);
+                // Removing the row through the binding source removes the bound tFindWord row (on
+                // Mono, removing the grid row does not), so the change is saved on exit.
+                tFindWordBindingSource.RemoveAt(i);
 
                 // 詳細表示ボタンを押下禁止にする
                 gViewCheck = false;

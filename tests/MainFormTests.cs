@@ -84,7 +84,7 @@ namespace kFinder2.Tests
         }
 
         [Fact]
-        public void WordDialog_AddsAndEditsAWord()
+        public void WordDialog_AddsEditsAndDeletesAWord()
         {
             Ui.Run(() =>
             {
@@ -111,10 +111,15 @@ namespace kFinder2.Tests
                 });
                 Ui.Call(f, "btnEditWord_Click");
                 Assert.Equal("検索語の修正 a.c True", seen);
+
+                f.dataSet1.tFindWord.AddtFindWordRow("消す", false);
+                Ui.Select(Ui.Get<DataGridView>(f, "gvFindWord"), 1);
+                Assert.Equal("「消す」を削除しますかしますか？", Ui.Message(() => Ui.Call(f, "btnDelWord_Click")));
                 f.Close();
-                Assert.Contains("<Text>abc</Text>", File.ReadAllText(Path.Combine(Application.StartupPath, "FWord.xml")));
+                string saved = File.ReadAllText(Path.Combine(Application.StartupPath, "FWord.xml"));
+                Assert.Contains("<Text>abc</Text>", saved);
+                Assert.DoesNotContain("消す", saved);
                 Assert.Equal("abc False", f.dataSet1.tFindWord[0].Text + " " + f.dataSet1.tFindWord[0].Regular);
-                Assert.Equal(1, f.dataSet1.tFindWord.Rows.Count);
             });
         }
 
