@@ -1058,8 +1058,9 @@ namespace kFinder2
                     int x = 5;
                     // Calc holds one count per search word, each followed by a comma. Stopping at
                     // Length - 1 drops the empty piece after the last comma. For example, "2,0,5,"
-                    // splits into 4 pieces, and 3 counts go into columns 5, 6 and 7.
-                    for (int s = 0; s < words.Length -1; s++)
+                    // splits into 4 pieces, and 3 counts go into columns 5, 6 and 7. Counts of words
+                    // deleted since the search have no column, so they are not shown.
+                    for (int s = 0; s < words.Length -1 && x < gvFileList.ColumnCount; s++)
                     {
                         gvFileList.Rows[ind].Cells[x].Value = words[s];
                         x = x + 1;
@@ -1122,6 +1123,10 @@ namespace kFinder2
                 dataSet1.tFindWord.Rows.Clear();
                 dataSet1.tFindWord.ReadXml(v);
                 gFileName = v;
+
+                // 詳細表示ボタンを押下禁止にする
+                gViewCheck = false;
+                btnView.Enabled = false;
 
                 this.Text = "kFinder2 : " + System.IO.Path.GetFileName(v);
             }

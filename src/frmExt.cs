@@ -50,6 +50,12 @@ namespace kFinder2
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
+			//文字コードが選ばれていないとき
+			if (cbCodeName.SelectedValue == null)
+			{
+				return;
+			}
+
 			//文字コードをptrに返す
 			pCode = (int)(cbCodeName.SelectedValue);
 

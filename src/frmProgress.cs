@@ -131,6 +131,16 @@ namespace kFinder2
 
 		private void _bw1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			//検索中のエラーを知らせる
+			if (e.Error != null)
+			{
+				MessageBox.Show("検索中にエラーが発生しました。" + System.Environment.NewLine + e.Error.Message);
+				//実行結果データを空欄にする
+				pointer.dataSet1.tFileList.Rows.Clear();
+				this.DialogResult = DialogResult.Abort;
+				return;
+			}
+
 			//処理中フォームを閉じる
 			this.DialogResult = DialogResult.OK;
 		}
@@ -275,10 +285,11 @@ namespace kFinder2
 				if (r.Code != -9)
 				{
 					//ファイル読み込み
-					fs = new FileStream(r.Name, FileMode.Open, FileAccess.Read);
-					bData = new byte[fs.Length];
-					fs.Read(bData, 0, bData.Length);
-					fs.Close();
+					using (fs = new FileStream(r.Name, FileMode.Open, FileAccess.Read))
+					{
+						bData = new byte[fs.Length];
+						fs.Read(bData, 0, bData.Length);
+					}
 
 
 					//ファイルの文字コードが不明

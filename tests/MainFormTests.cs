@@ -136,11 +136,15 @@ namespace kFinder2.Tests
                 Ui.Call(f, "mnuSaveAs_Click");
                 Assert.Equal("kFinder2 : words.kfd", f.Text);
                 f.dataSet1.tFindWord.AddtFindWordRow("三", false);
+                f.cbDir.Text = Ui.Folder("a.txt", "一 二 三");
+                Ui.Call(f, "btnFind_Click");
 
                 Ui.PickFile(Ui.Get<OpenFileDialog>(f, "openFileDialog1"), file);
                 Ui.Call(f, "mnuOpen_Click");
                 Assert.Equal(new[] { "一 False", "二+ True" }, f.dataSet1.tFindWord.Cast<DataSet.tFindWordRow>().Select(r => r.Text + " " + r.Regular));
                 Assert.Equal(file, f.gFileName);
+                Ui.Call(f, "btnView_Click");
+                Assert.Empty(Application.OpenForms.OfType<frmView>());
             });
         }
 

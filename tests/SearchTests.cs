@@ -22,6 +22,10 @@ namespace kFinder2.Tests
                 f.ckSubDir.Checked = true;
                 Ui.Call(f, "btnFind_Click");
                 Assert.Equal(new[] { "a.txt UTF-8 3 1", "b.txt UTF-8 1 1" }, Ui.Rows(f));
+
+                f.dataSet1.tFindWord.AddtFindWordRow("(", true);
+                Assert.StartsWith("検索中にエラーが発生しました。", Ui.Message(() => Ui.Call(f, "btnFind_Click")));
+                Assert.Equal(new[] { "該当ファイルは無し。" }, Ui.Rows(f));
             });
         }
 
@@ -54,6 +58,11 @@ namespace kFinder2.Tests
                 Ui.Get<CheckBox>(f, "ckNon").Checked = false;
                 Assert.Equal(new[] { "該当ファイルは無し。" }, Ui.Rows(f));
                 Assert.Equal("0件", status.Text);
+
+                Ui.Select(Ui.Get<DataGridView>(f, "gvFindWord"), 1);
+                Ui.Message(() => Ui.Call(f, "btnDelWord_Click"));
+                Ui.Get<CheckBox>(f, "ckOR").Checked = true;
+                Assert.Equal(new[] { "both.txt UTF-8 1", "one.txt UTF-8 1" }, Ui.Rows(f));
             });
         }
 
