@@ -1128,7 +1128,7 @@ namespace kFinder2
                 gViewCheck = false;
                 btnView.Enabled = false;
 
-                this.Text = "kFinder2 : " + System.IO.Path.GetFileName(v);
+                this.Text = MAIN_TITLE + " : " + System.IO.Path.GetFileName(v);
             }
             openFileDialog1.Dispose();
         }
@@ -1535,7 +1535,7 @@ namespace kFinder2
                 gFileName = v;
 
                 // The title shows the file that Save will overwrite from now on.
-                this.Text = "kFinder2 : "+ System.IO.Path.GetFileName(v); 
+                this.Text = MAIN_TITLE + " : " + System.IO.Path.GetFileName(v);
 
             }
 
