@@ -940,14 +940,14 @@ namespace kFinder2
         // 表示フィールドに入力されているファイルの種類を履歴リストに登録する
         private void UpdateFileTypeList()
         {
-            string mdir = cbFileType.Text;
-            string tdir;
+            string mtype = cbFileType.Text;
+            string ttype;
             bool doAdd = true;
 
             // 表示フィールドに入力されているファイルの種類と履歴リストの一箇所でも同じときは、登録しない。
             foreach (DataSet.tFileTypeHistoryRow r in dataSet1.tFileTypeHistory)
             {
-                if (r.Text == mdir)
+                if (r.Text == mtype)
                 {
                     doAdd = false;
                 }
@@ -955,17 +955,17 @@ namespace kFinder2
             // 登録
             if (doAdd)
             {
-                dataSet1.tFileTypeHistory.AddtFileTypeHistoryRow(mdir);
+                dataSet1.tFileTypeHistory.AddtFileTypeHistoryRow(mtype);
             }
 
             // 表示フィールドに入力されているファイルの種類を先頭に持ってくる
             for (int i = dataSet1.tFileTypeHistory.Rows.Count - 1; i > 0; i--)
             {
-                tdir = dataSet1.tFileTypeHistory[i].Text;
-                if (tdir == mdir)
+                ttype = dataSet1.tFileTypeHistory[i].Text;
+                if (ttype == mtype)
                 {
                     dataSet1.tFileTypeHistory[i].Text = dataSet1.tFileTypeHistory[i - 1].Text;
-                    dataSet1.tFileTypeHistory[i - 1].Text = tdir;
+                    dataSet1.tFileTypeHistory[i - 1].Text = ttype;
                 }
             }
 
@@ -976,7 +976,7 @@ namespace kFinder2
             }
 
             // 登録の主旨から言うと必要のない処理だけど、念のためコンボボックスに表示フィールドに入力されているファイルの種類を表示
-            cbFileType.Text = mdir;
+            cbFileType.Text = mtype;
         }
 
         // 結果を出力する。
