@@ -1049,9 +1049,7 @@ namespace kFinder2
                     }
 
                     // 実行結果データから該当結果をデータグリットへセットする
-                    string pattern = ",";
-                    char[] delimiter = pattern.ToCharArray();
-                    string[] words = r.Calc.Split(delimiter);
+                    string[] words = r.Calc.Split(',');
                     gvFileList.Rows.Add(r.Name, r.Code, r.Calc, sFname, sCodeName);
                     // Count columns start at 5 because columns 0 to 4 hold the full path, code,
                     // Calc, file name and code name, in the order given to Rows.Add.
@@ -1373,15 +1371,11 @@ namespace kFinder2
             // ファイルをクローズする
             objCsv.Close();
 
-            string pattern = "\n";
-            char[] delimiter = pattern.ToCharArray();
-            string[] lines = mojiretu.Split(delimiter);
+            string[] lines = mojiretu.Split('\n');
 
             // 指定キーワードのcountをgvFileListから取り込む
             string clmn = gvFileList.Rows[i].Cells[2].Value.ToString();
-            pattern = ",";
-            char[] delimiter1 = pattern.ToCharArray();
-            string[] kWord = clmn.Split(delimiter1);
+            string[] kWord = clmn.Split(',');
             string str = "";
 
             // ファイルの全テキスト行をループする

@@ -60,11 +60,10 @@ namespace kFinder2
 			pCode = (int)(cbCodeName.SelectedValue);
 
 			//ピリオドを追加
-			string strP = ".";
 			string strQ = tbExt.Text;
 			// "txt" becomes ".txt" and ".TXT" becomes ".txt". Progress compares against a
 			// lowercased extension.
-			if (strQ[0] != strP[0])
+			if (strQ[0] != '.')
 			{
 				tbExt.Text = "." + strQ;
 			}

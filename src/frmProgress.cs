@@ -171,7 +171,6 @@ namespace kFinder2
 			// 検索開始
 
 			// ファイルの検索処理
-			string dir = gDir;
 
 			//ファイルリスト作成
 			pointer.dataSet1.tFileList.Rows.Clear();
@@ -182,7 +181,7 @@ namespace kFinder2
 			// The queue walks the folders breadth first. Subfolders are added only when gSubDir is
 			// set, so otherwise only the top folder is read.
 			System.Collections.Queue q = new System.Collections.Queue();
-			q.Enqueue(dir);
+			q.Enqueue(gDir);
 
 
 			string dirs;
