@@ -388,17 +388,17 @@ namespace kFinder2
 		}
 
 		// 文字コードを取得するメソッド
-		/// <param name="str">文字コードを取得したいデータ</param>
+		/// <param name="data">文字コードを取得したいデータ</param>
 		/// <returns>文字コードをCodePage値で返します</returns>
-		public static int GuessCodePage(byte[] str)
+		public static int GuessCodePage(byte[] data)
 		{
 			// 検出するデータ数
 			int datanum = 1;
 
 			// The bytes are copied to sbyte because DetectInputCodepage takes an sbyte reference.
-			sbyte[] bytes = new sbyte[str.Length];
+			sbyte[] bytes = new sbyte[data.Length];
 			//sbyte型へコピー
-			Buffer.BlockCopy(str, 0, bytes, 0, str.Length);
+			Buffer.BlockCopy(data, 0, bytes, 0, data.Length);
 
 			uint lngMode = 0;
 			int SrcLen = bytes.Length;
